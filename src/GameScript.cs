@@ -96,7 +96,7 @@ public class GameScript : MonoBehaviour
 		streak++;
 		Instantiate(perfectParticle, transform.position, Quaternion.identity);
 		animation.Play ("CactusAttack");
-		lizards[Random.Range(1, lizards.Count)-1].animation.Play ("Dance");
+		lizards[Random.Range(0, lizards.Count)].animation.Play ("Dance");
 		if(hp < 100)
 			hp++;
 		if(streak < 5)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +64,17 @@ public class GameTests
 		game.downArrow.transform.position.y = 0.8f;
 		Program.Frame(KeyCode.DownArrow);	// the fifth in a row scores at the next tier
 		Assert.Equal(new[] { 7, 5, 96 }, new[] { game.points, game.streak, game.hp });
+
+		// Over a run of perfect hits every lizard dances
+		List<GameObject> dancers = new List<GameObject>();
+		for (int i = 0; i < 30; i++)
+		{
+			game.upArrowHit = false;
+			game.upArrow.transform.position.y = 1.5f;
+			Program.Frame(KeyCode.UpArrow);
+			dancers.AddRange(game.lizards.FindAll(l => l.animation.clip == "Dance"));
+		}
+		Assert.All(game.lizards, l => Assert.Contains(l, dancers));
 	}
 
 	[Fact]
