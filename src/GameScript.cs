@@ -172,12 +172,12 @@ public class GameScript : MonoBehaviour
 			}
 			if (Input.GetKeyDown(KeyCode.UpArrow)) 
 			{
-				if (upArrowY >= 1.2 && upArrowY <= 2)
+				if (upArrowY >= 0.8 && upArrowY <= 1.2)
 				{
 					upArrowHit = true;
 					perfect();
 				}
-				else if (upArrowY >= 1.6 && upArrowY <= 2.4)
+				else if (upArrowY >= 1.2 && upArrowY <= 1.6)
 				{
 					upArrowHit = true;
 					good();

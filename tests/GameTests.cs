@@ -48,8 +48,8 @@ public class GameTests
 	public void HitsScoreByWindowAndStreak()
 	{
 		GameScript game = StartGame();
-		game.upArrow.transform.position.y = 1.5f;
-		Program.Frame(KeyCode.UpArrow);	// perfect
+		game.upArrow.transform.position.y = 0.9f;
+		Program.Frame(KeyCode.UpArrow);	// perfect, just above the miss line
 		Assert.Equal(new[] { 2, 1, 100 }, new[] { game.points, game.streak, game.hp });
 		game.leftArrow.transform.position.y = 1.1f;
 		Program.Frame(KeyCode.LeftArrow);	// good
@@ -70,7 +70,7 @@ public class GameTests
 		for (int i = 0; i < 30; i++)
 		{
 			game.upArrowHit = false;
-			game.upArrow.transform.position.y = 1.5f;
+			game.upArrow.transform.position.y = 1f;
 			Program.Frame(KeyCode.UpArrow);
 			dancers.AddRange(game.lizards.FindAll(l => l.animation.clip == "Dance"));
 		}
