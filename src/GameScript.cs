@@ -344,8 +344,7 @@ public class GameScript : MonoBehaviour
 	
 	void updateText()
 	{
-		string scoreDisplay = string.Empty;
-		scoreDisplay = "Score: " + points.ToString() + "\nStreak: " + streak + " (x";
+		string scoreDisplay = "Score: " + points.ToString() + "\nStreak: " + streak + " (x";
 		if(streak < 5)
 			scoreDisplay += "1)";
 		else if (streak < 10)
